@@ -1,0 +1,8 @@
+namespace ControlLibrary;
+
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+
+public class SkinContextMenuStrip : ContextMenuStrip
+{
+}

@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+using System.Drawing.Drawing2D;
+
+
+namespace ControlLibrary
+{
+    public class SkinLoading : Label
+    {
+    }
+}
