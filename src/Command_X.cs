@@ -1,6 +1,7 @@
 namespace ControlLibrary;
 
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -120,7 +121,7 @@ public class Command_X
       foreach (object tempValueRecordObj in ProValueRecordObj)
       {
         var ValueRecord = (ProValueRecord)tempValueRecordObj;
-        Command.SetObjectValue(TheControl, ValueRecord.ProName, ValueRecord.ProValue);
+        Command_X.SetObjectValue(TheControl, ValueRecord.ProName, ValueRecord.ProValue);
       }
     }
   }
@@ -145,12 +146,27 @@ public class Command_X
         var TempValueRecord = new ProValueRecord
         {
           ProName = ProName,
-          ProValue = Command.GetObjectValue(TheControl, ProName)
+          ProValue = Command_X.GetObjectValue(TheControl, ProName)
         };
         ProValueRecordObj.Add(TempValueRecord);
       }
     }
   }
+
+  ///	<summary>
+  ///	按名称设置对象的公共属性
+  ///	</summary>
+  public static void SetObjectValue(object obj, string name, object value) => obj.GetType().GetProperty(name).SetValue(obj, value, null);
+
+  ///	<summary>
+  ///	按名称读取对象的公共属性
+  ///	</summary>
+  public static object GetObjectValue(object obj, string name) => obj.GetType().GetProperty(name).GetValue(obj, null);
+
+  ///	<summary>
+  ///	通过属性描述符设置组件的属性,设计器会记录这个改动
+  ///	</summary>
+  public static void SetUIValue(object component, string name, object value) => TypeDescriptor.GetProperties(component)[name].SetValue(component, value);
 
   internal class SubClass : NativeWindow
   {

@@ -2,7 +2,7 @@
  * Defines the form designer's custom controls and the skin helpers they rely on. UINote is a fixed
  * 16x16 marker that paints an icon only in the designer. At run time it registers with its UIForm,
  * shows NoteText in a balloon tool tip, and opens an editor form that is built on first use; when
- * that editor closes, its text and size are written back through Command.SetUIValue. The link
+ * that editor closes, its text and size are written back through Command_X.SetUIValue. The link
  * label, group box, combo box, web browser, tab container and list box subclasses carry
  * DisplayName, DisplayText and ToolTipsData, and most of them pass ToolTipsData to
  * UIToolTipsData.BuildToolTips once their handle exists outside design mode. SkinCommand holds
@@ -199,7 +199,7 @@ namespace ControlLibrary
                 _EditorForm.FormClosed += new FormClosedEventHandler(_EditorForm_FormClosed);
                 // As an owned form of the main form, the editor stays above it and is minimized
                 // and closed along with it.
-                Command.TheMainForm.AddOwnedForm(_EditorForm);
+                Command_X.TheMainForm.AddOwnedForm(_EditorForm);
 
                 #endregion
             }
@@ -227,12 +227,12 @@ namespace ControlLibrary
         public void SaveNote()
         {
             // With no editor there is nothing to read, so the call does nothing. Both values go to
-            // Command.SetUIValue by property name instead of being assigned to NoteText and
+            // Command_X.SetUIValue by property name instead of being assigned to NoteText and
             // EditorFormSize directly.
             if (_EditorForm != null)
             {
-                Command.SetUIValue(this, "NoteText", _NoteTextBox.Text);
-                Command.SetUIValue(this, "EditorFormSize", _EditorForm.ClientSize);
+                Command_X.SetUIValue(this, "NoteText", _NoteTextBox.Text);
+                Command_X.SetUIValue(this, "EditorFormSize", _EditorForm.ClientSize);
             }
         }
 
@@ -972,7 +972,7 @@ namespace ControlLibrary
             // The Font converter puts the family, size and style into one string, which
             // ConvertStringToFont reads back.
             TypeConverter converter = TypeDescriptor.GetConverter(typeof(Font));
-            return (string)converter.ConvertTo(font, typeof(string));
+            return converter.ConvertToString(font);
            
         }
 

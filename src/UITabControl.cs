@@ -80,7 +80,7 @@ namespace ControlLibrary
             base.OnSelectedIndexChanged(e);
             if (this.DesignMode)
             {
-                Command.SetUIValue(this, "DefaultIndex", SelectedIndex);
+                Command_X.SetUIValue(this, "DefaultIndex", SelectedIndex);
             }
         }
 

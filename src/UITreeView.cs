@@ -82,7 +82,7 @@ namespace ControlLibrary
             _ImgList.ColorDepth = ColorDepth.Depth32Bit;
             ReflashImgList();
             ResetIndex(Nodes);
-            Command.SetUIValue(this, "DefaultExpandAll", DefaultExpandAll);//当树控件被重绘时，维持输入的值
+            Command_X.SetUIValue(this, "DefaultExpandAll", DefaultExpandAll);//当树控件被重绘时，维持输入的值
 
             if (!this.DesignMode)
             {

@@ -1,0 +1,7 @@
+namespace ControlLibrary;
+
+using System.Windows.Forms;
+
+public class SkinLabel : Label
+{
+}
