@@ -826,9 +826,8 @@ namespace ControlLibrary
         public static System.Drawing.Drawing2D.GraphicsPath CalculateControlGraphicsPath(Bitmap bitmap, Color colorTransparent)
         {
             // Row tracing here is the same as in the one-argument overload, except that the key
-            // colour is passed in. Color equality compares more than ARGB: a key made with
-            // Color.FromArgb can match GetPixel results, but a named colour such as Color.Fuchsia
-            // never does.
+            // colour is passed in. Pixels are compared with it by their ARGB values, so a named
+            // colour such as Color.Fuchsia matches the pixels of that colour too.
             System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
             int startX = 0;
             for (int i = 0; i < bitmap.Height; i++)
@@ -836,13 +835,13 @@ namespace ControlLibrary
                 startX = 0;
                 for (int j = 0; j < bitmap.Width; j++)
                 {
-                    if (bitmap.GetPixel(j, i) != colorTransparent)
+                    if (bitmap.GetPixel(j, i).ToArgb() != colorTransparent.ToArgb())
                     {
                         startX = j;
                         int end = j;
                         for (end = bitmap.Width; end >= startX; end--)
                         {
-                            if (bitmap.GetPixel(end - 1, i) != colorTransparent)
+                            if (bitmap.GetPixel(end - 1, i).ToArgb() != colorTransparent.ToArgb())
                             {
                                 break;
                             }

@@ -40,6 +40,8 @@ namespace ControlLibrary.Tests
         {
             var bitmap = Keyed(4, 4, new Point(1, 1), new Point(2, 1), new Point(1, 2), new Point(2, 2));
             Assert.Equal(new RectangleF(1, 1, 2, 2), SkinCommand.CalculateControlGraphicsPath(bitmap, Key).GetBounds());
+            // a named colour keys the same pixels as its ARGB value
+            Assert.Equal(new RectangleF(1, 1, 2, 2), SkinCommand.CalculateControlGraphicsPath(bitmap, Color.Magenta).GetBounds());
         }
 
         [Fact]
