@@ -1353,7 +1353,7 @@ namespace ControlLibrary
                 // switched as well.
                 if (!DesignMode)
                 {
-                    SelectedIndex = value;
+                    SelectedIndex = _curTabIndex;
                 }
             }
             get

@@ -176,6 +176,13 @@ namespace ControlLibrary.Tests
                 panel.CurrentTabIndex = 1;
                 Assert.Equal(1, panel.SelectedIndex);
                 Assert.Equal(1, panel.CurrentTabIndex);
+                foreach (var bad in new[] { -2, 2 })
+                {
+                    var messages = Helpers.AnswerMessageBoxes(() => panel.CurrentTabIndex = bad);
+                    Assert.Equal(new[] { "所设值只能是0到1之间的整數" }, messages);
+                    Assert.Equal(1, panel.SelectedIndex);
+                    Assert.Equal(1, panel.CurrentTabIndex);
+                }
             }
         }
     }

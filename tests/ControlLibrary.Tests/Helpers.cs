@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
@@ -62,6 +63,25 @@ namespace ControlLibrary.Tests
         public static T Field<T>(object obj, string name)
         {
             return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
+        /// <summary>Runs the action, closing each message box it shows; returns their texts.</summary>
+        public static List<string> AnswerMessageBoxes(Action action)
+        {
+            var texts = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in new ArrayList(Application.OpenForms))
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        texts.Add(Field<string>(form, "msgbox_text"));
+                        form.Close();
+                    }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Dispose(); }
+            return texts;
         }
 
         public static Bitmap Draw(Control control)
