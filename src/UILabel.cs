@@ -114,7 +114,7 @@ namespace ControlLibrary
 
                 while (true)
                 {
-                    if ((i + Lines < ArrayList.Count) && ((int)ArrayList[i + Lines] - (2 * Lines)) == (int)ArrayList[i])
+                    if ((i + 1 < ArrayList.Count) && ((int)ArrayList[i + 1] - 2) == (int)ArrayList[i])
                     {
                         Lines++;
                         i++;

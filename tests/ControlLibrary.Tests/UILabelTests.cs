@@ -31,6 +31,16 @@ namespace ControlLibrary.Tests
         }
 
         [Fact]
+        public void EveryBlankLineTakesALineHeightPlusLineHeight()
+        {
+            int one = LowestInkedRow("a\r\n\r\nb", 10), two = LowestInkedRow("a\r\n\r\n\r\nb", 10), three = LowestInkedRow("a\r\n\r\n\r\n\r\nb", 10);
+            int none = LowestInkedRow("a\r\nb", 10);
+            Assert.True(one - none > 10);
+            Assert.Equal(one - none, two - one);
+            Assert.Equal(one - none, three - two);
+        }
+
+        [Fact]
         public void LineHeightKeepsToItsRangeAndTurnsAutoSizeOff()
         {
             var label = new UILabel();
