@@ -117,6 +117,7 @@ namespace ControlLibrary
         {
             // Both calls anchor the tip to this control. The first passes an empty string and only
             // the second carries NoteText, so the balloon ends up showing the current note.
+            ToolTipForUINote.Active = true;
             ToolTipForUINote.Show("", this);
             ToolTipForUINote.Show(NoteText, this);
         }
@@ -127,6 +128,7 @@ namespace ControlLibrary
         public void HideNote()
         {
             ToolTipForUINote.Hide(this);
+            ToolTipForUINote.Active = false;
         }
 
         /// <summary>
@@ -307,8 +309,8 @@ namespace ControlLibrary
         {
             get
             {
-                // Reads the tool tip's Active flag, so ToolTipForUINote must already have been
-                // created by OnCreateControl.
+                // Reads the tool tip's Active flag, which ShowNote sets and HideNote clears, so
+                // ToolTipForUINote must already have been created by OnCreateControl.
                 return ToolTipForUINote.Active;
             }
         }

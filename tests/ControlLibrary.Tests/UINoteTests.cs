@@ -28,10 +28,16 @@ namespace ControlLibrary.Tests
                 Helpers.Pump();
                 var balloon = BalloonOf(note);
                 Assert.True(balloon.Visible);
+                Assert.True(note.IsShowing);
                 Assert.Equal("内容", balloon.Text);
                 note.HideNote();
                 Helpers.Pump();
                 Assert.False(balloon.Visible);
+                Assert.False(note.IsShowing);
+                note.ShowNote();
+                Helpers.Pump();
+                Assert.True(balloon.Visible);
+                Assert.True(note.IsShowing);
             }
         }
 
