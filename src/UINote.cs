@@ -4,7 +4,7 @@
  * shows NoteText in a balloon tool tip, and opens an editor form that is built on first use; when
  * that editor closes, its text and size are written back through Command_X.SetUIValue. The link
  * label, group box, combo box, web browser, tab container and list box subclasses carry
- * DisplayName, DisplayText and ToolTipsData, and most of them pass ToolTipsData to
+ * DisplayName, DisplayText and ToolTipsData, and pass ToolTipsData to
  * UIToolTipsData.BuildToolTips once their handle exists outside design mode. SkinCommand holds
  * static helpers that trace bitmaps into region paths, convert colours, fonts and other values to
  * and from strings with TypeDescriptor converters, and paint button shading bitmaps.
@@ -1440,6 +1440,22 @@ namespace ControlLibrary
     [ToolboxBitmap(typeof(ListBox))]
     public class UIListBox : ListBox
     {
+        #region 加载控件后
+
+        /// <summary>
+        /// 加载控件后
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            //在非设计模式构建ToolTips
+            if (!DesignMode)
+            {
+                UIToolTipsData.BuildToolTips(this, ToolTipsData);
+            }
+        }
+        #endregion
+
         #region 常规属性
 
         /// <summary>

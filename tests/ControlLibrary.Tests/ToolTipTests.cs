@@ -30,6 +30,7 @@ namespace ControlLibrary.Tests
         [InlineData(typeof(UIGroupBox))]
         [InlineData(typeof(UIComboBox))]
         [InlineData(typeof(UIMuliPanel2))]
+        [InlineData(typeof(UIListBox))]
         public void EveryControlBuildsItsToolTipWhenCreated(Type type)
         {
             var control = (Control)Activator.CreateInstance(type);
