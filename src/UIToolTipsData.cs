@@ -32,6 +32,7 @@ namespace ControlLibrary
             if (TheUIToolTipsData != null && TheUIToolTipsData.ToolTipText != "")
             {
                 ToolTip ThisToolTip = new ToolTip();
+                ThisToolTip.InitialDelay = TheUIToolTipsData.InitialDelay;
                 ThisToolTip.AutoPopDelay = TheUIToolTipsData.AutoPopDelay;
                 ThisToolTip.BackColor = TheUIToolTipsData.BackColor;
                 ThisToolTip.ForeColor = TheUIToolTipsData.ForeColor;

@@ -45,6 +45,7 @@ namespace ControlLibrary.Tests
                 Assert.True(toolTip.IsBalloon);
                 Assert.Equal(Color.Red, toolTip.BackColor);
                 Assert.Equal(Color.Blue, toolTip.ForeColor);
+                Assert.Equal(123, toolTip.InitialDelay);
                 Assert.Equal(4567, toolTip.AutoPopDelay);
             }
         }
