@@ -1246,8 +1246,9 @@ namespace ControlLibrary
             }
             set
             {
-                // The setter only stores the string; it does not navigate the browser.
+                // The setter stores the string and navigates the browser to that page.
                 _StringURL = value;
+                Navigate(value);
             }
         }
 
