@@ -12,6 +12,11 @@ namespace ControlLibrary
             get { return GetIcon("UINote.ico"); }
         }
 
+        internal static Icon HummerLogo
+        {
+            get { return GetIcon("HummerLogo.ico"); }
+        }
+
         private static Icon GetIcon(string name)
         {
             return new Icon(typeof(ControlLibraryResource).Assembly.GetManifestResourceStream("ControlLibrary.Resources." + name));

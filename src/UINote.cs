@@ -1141,7 +1141,7 @@ namespace ControlLibrary
         /// <returns></returns>
         public static System.Drawing.Icon GetHummerLogo()
         {
-            System.Drawing.Icon icon = null;
+            System.Drawing.Icon icon = ControlLibraryResource.HummerLogo;
 
             return icon;
 

@@ -109,5 +109,12 @@ namespace ControlLibrary.Tests
                 Assert.True(c.R == c.G && c.G == c.B, c.ToString());
             }
         }
+
+        [Fact]
+        public void HummerLogoIsTheEmbeddedIcon()
+        {
+            using (var logo = SkinCommand.GetHummerLogo())
+                Assert.Equal(new Size(16, 16), logo.Size);
+        }
     }
 }
