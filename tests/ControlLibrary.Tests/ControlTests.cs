@@ -79,7 +79,6 @@ namespace ControlLibrary.Tests
         {
             var tabs = Helpers.Design<UITabControl>(out var host);
             AddPages(tabs, 3);
-            Assert.NotEqual(IntPtr.Zero, tabs.Handle); // as in a designer's view
             var changed = new ArrayList();
             ((IComponentChangeService)host.GetService(typeof(IComponentChangeService))).ComponentChanged += (s, e) => changed.Add(e.Member.Name);
             tabs.SelectedIndex = 1;

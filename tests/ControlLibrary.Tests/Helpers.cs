@@ -49,13 +49,18 @@ namespace ControlLibrary.Tests
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
         }
 
-        /// <summary>Creates the component in a design host: DesignMode is on and its designer is attached.</summary>
-        public static T Design<T>(out IDesignerHost host) where T : IComponent
+        /// <summary>Creates the component in a design host whose view is shown: DesignMode is on and its designer is attached.</summary>
+        public static T Design<T>(out IDesignerHost host, Action<T> setUp = null) where T : IComponent
         {
             var surface = new DesignSurface(typeof(Form));
             host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
             var component = (T)host.CreateComponent(typeof(T));
+            setUp?.Invoke(component);
             if (component is Control control && !(control is ToolStripDropDown)) ((Form)host.RootComponent).Controls.Add(control);
+            var view = new Form();
+            ((Control)surface.View).Parent = view;
+            view.Show();
+            Pump();
             return component;
         }
 

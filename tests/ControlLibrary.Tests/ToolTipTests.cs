@@ -65,9 +65,8 @@ namespace ControlLibrary.Tests
         [Fact]
         public void DesignModeBuildsNone()
         {
-            var button = Helpers.Design<UIButton>(out _);
-            button.ToolTipsData = Data();
-            button.CreateControl();
+            var button = Helpers.Design<UIButton>(out _, b => b.ToolTipsData = Data());
+            Assert.True(button.Created);
             Assert.Null(Helpers.ToolTipOf(button));
         }
 
