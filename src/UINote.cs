@@ -115,9 +115,9 @@ namespace ControlLibrary
         /// </summary>
         public void ShowNote()
         {
+            ToolTipForUINote.Active = true;
             // Both calls anchor the tip to this control. The first passes an empty string and only
             // the second carries NoteText, so the balloon ends up showing the current note.
-            ToolTipForUINote.Active = true;
             ToolTipForUINote.Show("", this);
             ToolTipForUINote.Show(NoteText, this);
         }
