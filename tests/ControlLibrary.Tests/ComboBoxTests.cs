@@ -10,20 +10,6 @@ namespace ControlLibrary.Tests
         // drop button normal, highlight, pressed, disabled; input box normal, highlight, disabled
         static readonly Color[] SkinColors = { Color.Red, Color.Lime, Color.Blue, Color.Yellow, Color.Cyan, Color.Orange, Color.Purple };
 
-        static Bitmap Solid(Color color, int width, int height)
-        {
-            var bitmap = new Bitmap(width, height);
-            using (var g = Graphics.FromImage(bitmap)) g.Clear(color);
-            return bitmap;
-        }
-
-        static UIImageListData Images(params Color[] colors)
-        {
-            var data = new UIImageListData { ImgSize = new Size(8, 8) };
-            foreach (var color in colors) data.ImgList.Add(Solid(color, 8, 8));
-            return data;
-        }
-
         /// <summary>The drop button's and the input box's colours, as the screen shows them.</summary>
         static (Color Button, Color Box) Skin(UIComboBox combo)
         {
@@ -47,7 +33,7 @@ namespace ControlLibrary.Tests
         public void HummerSkinPaintsTheFormsBitmapsForEachState()
         {
             var record = new SkinSettingRecord { ControlType = typeof(UIComboBox) };
-            foreach (var color in SkinColors) record.BitmapArrayList.Add(Solid(color, 20, 22));
+            foreach (var color in SkinColors) record.BitmapArrayList.Add(Helpers.Solid(color, 20, 22));
             var combo = new UIComboBox { Left = 10, Top = 10, Width = 120, SkinTheme = "蜂鸟" };
             var form = new UIForm { StartPosition = FormStartPosition.Manual, Location = Point.Empty };
             form.skinSettingCollection.Add(new SkinSettingRecord { ControlType = typeof(UIComboBox), SkinStyle = "other" });
@@ -88,7 +74,7 @@ namespace ControlLibrary.Tests
         [Fact]
         public void ItemsAreDrawnWithTheImageOfTheirIndexOnceLoaded()
         {
-            var combo = new UIComboBox { ImageListData = Images(Color.Red, Color.Blue) };
+            var combo = new UIComboBox { ImageListData = Helpers.Images(Color.Red, Color.Blue) };
             combo.Items.AddRange(new object[] { "一", "二" });
             using (Helpers.Show(combo))
             {

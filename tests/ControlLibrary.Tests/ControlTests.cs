@@ -8,16 +8,6 @@ using Xunit;
 
 namespace ControlLibrary.Tests
 {
-    static class Images
-    {
-        public static UIImageListData Of(int count)
-        {
-            var data = new UIImageListData { ImgSize = new Size(12, 12) };
-            for (int i = 0; i < count; i++) data.ImgList.Add(new Bitmap(12, 12));
-            return data;
-        }
-    }
-
     public class UILineTests
     {
         [Fact]
@@ -64,7 +54,7 @@ namespace ControlLibrary.Tests
         [Fact]
         public void CreatedTabsOpenTheDefaultPageWithTheImageOfEachIndex()
         {
-            var tabs = new UITabControl { ImageListData = Images.Of(2), DefaultIndex = 2 };
+            var tabs = new UITabControl { ImageListData = Helpers.Images(Color.Red, Color.Blue), DefaultIndex = 2 };
             AddPages(tabs, 3);
             using (Helpers.Show(tabs))
             {
@@ -91,7 +81,7 @@ namespace ControlLibrary.Tests
     {
         static UITreeView Tree()
         {
-            var tree = new UITreeView { ImageListData = Images.Of(3) };
+            var tree = new UITreeView { ImageListData = Helpers.Images(Color.Red, Color.Lime, Color.Blue) };
             var root = tree.Nodes.Add("根");
             root.Tag = "1|2";
             var child = root.Nodes.Add("子");

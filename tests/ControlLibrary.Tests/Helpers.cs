@@ -89,6 +89,21 @@ namespace ControlLibrary.Tests
             return texts;
         }
 
+        public static Bitmap Solid(Color color, int width, int height)
+        {
+            var bitmap = new Bitmap(width, height);
+            using (var g = Graphics.FromImage(bitmap)) g.Clear(color);
+            return bitmap;
+        }
+
+        /// <summary>Image list data of one 8x8 square of each colour.</summary>
+        public static UIImageListData Images(params Color[] colors)
+        {
+            var data = new UIImageListData { ImgSize = new Size(8, 8) };
+            foreach (var color in colors) data.ImgList.Add(Solid(color, 8, 8));
+            return data;
+        }
+
         public static Bitmap Draw(Control control)
         {
             var bitmap = new Bitmap(control.Width, control.Height);

@@ -11,8 +11,7 @@ namespace ControlLibrary.Tests
 
         static Bitmap Keyed(int width, int height, params Point[] inked)
         {
-            var bitmap = new Bitmap(width, height);
-            using (var g = Graphics.FromImage(bitmap)) g.Clear(Key);
+            var bitmap = Helpers.Solid(Key, width, height);
             foreach (var p in inked) bitmap.SetPixel(p.X, p.Y, Color.Black);
             return bitmap;
         }
