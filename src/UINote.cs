@@ -82,6 +82,9 @@ namespace ControlLibrary
                 // window.
                 ToolTipForUINote.ShowAlways = true;
                 ToolTipForUINote.Tag = -1;
+                // A new ToolTip starts out Active; it stays inactive until ShowNote, so IsShowing
+                // is false before the note is first shown.
+                ToolTipForUINote.Active = false;
 
                 // SendToBack puts the marker at the bottom of its parent's z-order, so sibling
                 // controls that overlap it are drawn over it. The registration that follows casts

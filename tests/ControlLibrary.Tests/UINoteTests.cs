@@ -24,6 +24,7 @@ namespace ControlLibrary.Tests
             using (var form = Helpers.Show(note))
             {
                 Assert.Same(note, Assert.Single(form.UINoteList));
+                Assert.False(note.IsShowing);
                 note.ShowNote();
                 Helpers.Pump();
                 var balloon = BalloonOf(note);
