@@ -409,6 +409,12 @@ public class SkinComboBox : ComboBox
 
     CanPrint = true;
 
+    ////没有皮肤窗体或皮肤设置不足7张位图时没有载入位图,保持标准外观
+    if (This_DropButton_Normal_Bitmap == null)
+    {
+      return;
+    }
+
     if (!Enabled)
     {
       Now_DropButton_Bitmap = This_DropButton_Disable_Bitmap;
@@ -455,7 +461,7 @@ public class SkinComboBox : ComboBox
       Command_X.DrawVCL(G1, new Rectangle(0, 0, Width, Height), Now_InputBox_Bitmap, Now_InputBox_Bitmap.Width / 2, Now_InputBox_Bitmap.Height / 2, SkinCommand.transparentColor);
       if (DropDownStyle == ComboBoxStyle.DropDownList && SelectedIndex != -1)
       {
-        G1.DrawString((string)SelectedItem, Font, Brushes.Black, 5, 5);
+        G1.DrawString(SelectedItem.ToString(), Font, Brushes.Black, 5, 5);
       }
 
       G1.DrawImage(Now_DropButton_Bitmap, Width - Now_DropButton_Bitmap.Width, 0, Now_DropButton_Bitmap.Width, Now_DropButton_Bitmap.Height);

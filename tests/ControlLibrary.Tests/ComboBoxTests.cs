@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
@@ -55,6 +57,36 @@ namespace ControlLibrary.Tests
                 combo.Enabled = false;
                 AssertSkin(combo, 3, 6);
             }
+        }
+
+        [Fact]
+        public void HummerSkinDrawsItemsOfAnyTypeAndPaintsWithoutBitmaps()
+        {
+            var record = new SkinSettingRecord { ControlType = typeof(UIComboBox) };
+            foreach (var color in SkinColors) record.BitmapArrayList.Add(Helpers.Solid(color, 20, 22));
+            var combo = new UIComboBox { Left = 10, Top = 10, Width = 120, DropDownStyle = ComboBoxStyle.DropDownList, SkinTheme = "蜂鸟" };
+            combo.Items.AddRange(new object[] { 1, 2 });
+            combo.SelectedIndex = 1;
+            var form = new UIForm { StartPosition = FormStartPosition.Manual, Location = Point.Empty };
+            form.skinSettingCollection.Add(record);
+            form.Controls.Add(combo);
+            using (form)
+            {
+                form.Show();
+                AssertSkin(combo, 0, 4);
+            }
+
+            // on a form without skin settings nothing is loaded, and painting must not throw
+            var plain = new UIComboBox { SkinTheme = "蜂鸟" };
+            var errors = new List<Exception>();
+            ThreadExceptionEventHandler onError = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += onError;
+            try
+            {
+                using (Helpers.Show(plain)) Skin(plain);
+            }
+            finally { Application.ThreadException -= onError; }
+            Assert.Empty(errors);
         }
 
         [Fact]
