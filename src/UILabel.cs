@@ -176,7 +176,7 @@ namespace ControlLibrary
                     if (g.MeasureString(controlString, this.Font).Width <= this.Width &&
                         g.MeasureString(controlString1, this.Font).Width > this.Width)
                     {
-                        breakIndex = i;//获取当前字符
+                        breakIndex = Math.Max(i, 1);//获取当前字符,控件窄于一个字符时该字符独占一行
                         break;
                     }
                 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Threading;
 using Xunit;
 
 namespace ControlLibrary.Tests
@@ -28,6 +29,15 @@ namespace ControlLibrary.Tests
             int wrapped = LowestInkedRow("aaaa aaaa aaaa aaaa", 10, 60), wrapped20 = LowestInkedRow("aaaa aaaa aaaa aaaa", 20, 60);
             Assert.True(wrapped > oneLine + 10);
             Assert.True(wrapped20 - wrapped >= 10 && (wrapped20 - wrapped) % 10 == 0);
+        }
+
+        [Fact]
+        public void ALabelNarrowerThanOneCharacterStillFinishesDrawing()
+        {
+            var label = new UILabel { Text = "aa", LineHeight = 10, Width = 2, Height = 100 };
+            var drawing = new Thread(() => label.DrawToBitmap(new Bitmap(2, 100), new Rectangle(0, 0, 2, 100))) { IsBackground = true };
+            drawing.Start();
+            Assert.True(drawing.Join(5000));
         }
 
         [Fact]
