@@ -138,6 +138,10 @@ namespace ControlLibrary
                         }
                     }
                 }
+                catch (FormatException)
+                {
+                    //Tag中"|"两侧不是数字时,该节点保持默认的图像序号
+                }
                 finally
                 {
                     if (treeNode.ImageIndex < 0)

@@ -85,6 +85,7 @@ namespace ControlLibrary.Tests
             var root = tree.Nodes.Add("根");
             root.Tag = "1|2";
             var child = root.Nodes.Add("子");
+            child.Tag = "甲|乙"; // not numbers: the node keeps image 0
             child.Nodes.Add("孙").Tag = "2|0";
             return tree;
         }
