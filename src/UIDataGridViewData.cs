@@ -28,7 +28,7 @@ namespace ControlLibrary
                 ArrayList CellList = new ArrayList();
                 foreach (DataGridViewCell Cell in Row.Cells)
                 {
-                    CellList.Add(Cell.Value == null ? "" : (string)Cell.Value);
+                    CellList.Add(Cell.Value == null ? "" : Cell.Value.ToString());
                 }
                 RowList.Add(CellList);
             }

@@ -137,7 +137,7 @@ namespace ControlLibrary.Tests
             using (Helpers.Show(grid))
             {
                 grid.Rows.Add("1", null);
-                grid.Rows.Add("2", "二");
+                grid.Rows.Add(2, "二");
                 grid.SetRows(grid.Rows);
                 Assert.Equal(new[] { new ArrayList { "1", "" }, new ArrayList { "2", "二" } }, grid.DataGridViewRows.List.ToArray());
                 Assert.Equal(3, grid.Rows.Count); // two rows and the new-row line
