@@ -17,6 +17,7 @@ namespace ControlLibrary
         string _DisplayName;
         UIImageListData _ImageListData;
         System.Windows.Forms.ImageList _ImgList;
+        int _DefaultIndex;
         #endregion
 
         #region 属性
@@ -25,10 +26,10 @@ namespace ControlLibrary
         [Description("设置默认打开的Tab页的序号。")]
         public int DefaultIndex
         {
-            get { return TabIndex; }
+            get { return _DefaultIndex; }
             set
             {
-                TabIndex = value;
+                _DefaultIndex = value;
             }
         }
 

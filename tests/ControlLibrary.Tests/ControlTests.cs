@@ -54,7 +54,7 @@ namespace ControlLibrary.Tests
         [Fact]
         public void CreatedTabsOpenTheDefaultPageWithTheImageOfEachIndex()
         {
-            var tabs = new UITabControl { ImageListData = Helpers.Images(Color.Red, Color.Blue), DefaultIndex = 2 };
+            var tabs = new UITabControl { ImageListData = Helpers.Images(Color.Red, Color.Blue), DefaultIndex = 2, TabIndex = 0 };
             AddPages(tabs, 3);
             using (Helpers.Show(tabs))
             {
@@ -69,11 +69,13 @@ namespace ControlLibrary.Tests
         {
             var tabs = Helpers.Design<UITabControl>(out var host);
             AddPages(tabs, 3);
+            tabs.TabIndex = 5;
             var changed = new ArrayList();
             ((IComponentChangeService)host.GetService(typeof(IComponentChangeService))).ComponentChanged += (s, e) => changed.Add(e.Member.Name);
             tabs.SelectedIndex = 1;
             Assert.Equal(1, tabs.DefaultIndex);
             Assert.Contains("DefaultIndex", changed.ToArray());
+            Assert.Equal(5, tabs.TabIndex); // the form's focus order stays as it was
         }
     }
 
