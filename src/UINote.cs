@@ -205,6 +205,10 @@ namespace ControlLibrary
                 // As an owned form of the main form, the editor stays above it and is minimized
                 // and closed along with it.
                 Command_X.TheMainForm.AddOwnedForm(_EditorForm);
+                // The box is loaded from NoteText only when the editor is built, so calling
+                // ShowEditor again while it is open keeps what was typed; only SaveNote updates
+                // NoteText.
+                _NoteTextBox.Text = NoteText;
 
                 #endregion
             }
@@ -217,9 +221,6 @@ namespace ControlLibrary
             _EditorForm.Left = p.X + Width + 8;
             // Show is modeless, so this method returns without waiting for editing to finish.
             _EditorForm.Show();
-            // The box is reloaded after every Show. If the editor is already open, its text is
-            // reset from NoteText, and only SaveNote updates NoteText.
-            _NoteTextBox.Text = NoteText;
             _NoteTextBox.Focus();
             // With the selection length cleared, the loaded text is not selected, so typing does
             // not replace it.

@@ -69,6 +69,9 @@ namespace ControlLibrary.Tests
                 Assert.Equal("旧", box.Text);
 
                 box.Text = "新";
+                note.ShowEditor(); // the open editor keeps what was typed
+                Assert.Same(editor, Assert.Single(form.OwnedForms));
+                Assert.Equal("新", box.Text);
                 editor.ClientSize = new Size(300, 150);
                 note.CloseEditor();
                 Assert.Equal("新", note.NoteText);
