@@ -594,6 +594,8 @@ public class SkinComboBox : ComboBox
       if (skinStyle != value)
       {
         skinStyle = value;
+        ////换了风格,下次绘制时重新载入皮肤设置
+        skinSettingRecord = null;
         Invalidate();
       }
     }
