@@ -52,7 +52,7 @@ namespace ControlLibrary
         /// </summary>
         [Description("文本框的行距，单位:象素")]
         [Category("外观")]
-        [DefaultValue(true)]
+        [DefaultValue(0f)]
         public float LineHeight
         {
             get { return lineHeight; }
