@@ -360,6 +360,7 @@ public class SkinComboBox : ComboBox
       if (_ImgList != null)
       {
         _ImgList.Images.Clear();
+        _ImgList.Dispose();
       }
 
       _ImgList = null;
@@ -544,7 +545,10 @@ public class SkinComboBox : ComboBox
           }
 
           CanPrint = false;
+          var OldRegion = this.Region;
           this.Region = new Region(MyGraphicsPath);
+          OldRegion?.Dispose();
+          MyGraphicsPath.Dispose();
           CanPrint = true;
           base.WndProc(ref m);
           RefreshSkin();

@@ -194,6 +194,8 @@ namespace ControlLibrary
                     DrawTextTimes++;
                 }
             }
+            SolidBrush.Dispose();
+            TheStringFormat.Dispose();
         }
 
         #region 方法

@@ -56,6 +56,11 @@ namespace ControlLibrary
             // Closing the editor first runs its FormClosed handler, so an open note's text and
             // editor size are saved before the control is torn down.
             CloseEditor();
+            // The note's tool tip exists only if it was created at run time.
+            if (disposing && ToolTipForUINote != null)
+            {
+                ToolTipForUINote.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -1068,6 +1073,7 @@ namespace ControlLibrary
                     System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
                     path.AddRectangle(rect);
                     g.FillPath(lgbrush, path);
+                    lgbrush.Dispose();
                     path.Dispose();
                     path = null;
                     g.Dispose();
@@ -1085,6 +1091,7 @@ namespace ControlLibrary
                     System.Drawing.Drawing2D.GraphicsPath path2= new System.Drawing.Drawing2D.GraphicsPath();
                     path2.AddRectangle(rect01);
                     g.FillPath(lgbrush2, path2);
+                    lgbrush2.Dispose();
                     path2.Dispose();
                     path2 = null;
                     g.Dispose();
@@ -1111,11 +1118,16 @@ namespace ControlLibrary
                     System.Drawing.Drawing2D.GraphicsPath path1 = new System.Drawing.Drawing2D.GraphicsPath();
                     path1.AddRectangle(rect1);
                     g.FillPath(lgbrush1, path1);
+                    lgbrush1.Dispose();
                     path1.Dispose();
                     path1 = null;
                     g.Dispose();
                     g = null;
                     return bmp;//显示
+
+                default:
+                    g.Dispose();
+                    break;
             }
             return bmp;//显示
 

@@ -93,6 +93,7 @@ namespace ControlLibrary
                 if (_ImgList != null)
                 {
                     _ImgList.Images.Clear();
+                    _ImgList.Dispose();
 
                 }
                 _ImgList = null;

@@ -42,6 +42,8 @@ namespace ControlLibrary
 
                 ThisToolTip.SetToolTip(TheControl, TheUIToolTipsData.ToolTipText);
                 ThisToolTip.Active = true;
+                //控件释放时一并释放提示
+                TheControl.Disposed += delegate { ThisToolTip.Dispose(); };
             }
         }
         

@@ -99,6 +99,7 @@ namespace ControlLibrary
                 if (_ImgList != null)
                 {
                     _ImgList.Images.Clear();
+                    _ImgList.Dispose();
                 }
                 _ImgList = null;
                 return;
