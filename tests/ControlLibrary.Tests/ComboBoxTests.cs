@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
