@@ -182,11 +182,7 @@ public class Command_X
 
     public bool SubClassed
     {
-      get
-      {
-        var tempSubClassed = IsSubClassed;
-        return tempSubClassed;
-      }
+      get => IsSubClassed;
       set => IsSubClassed = value;
     }
 
@@ -196,38 +192,29 @@ public class Command_X
     }
     public int HiWord(int Number)
     {
-      var tTHIWORD = (Number >> 16) & 0xFFFF;
-      return tTHIWORD;
+      return (Number >> 16) & 0xFFFF;
     }
     public int LoWord(int Number)
     {
-      var tTLOWORD = Number & 0xFFFF;
-      return tTLOWORD;
+      return Number & 0xFFFF;
     }
 
     public int MakeLong(int LoWord, int HiWord)
     {
-      var tempMakeLong = (HiWord << 16) | (LoWord & 0xFFFF);
-      return tempMakeLong;
+      return (HiWord << 16) | (LoWord & 0xFFFF);
     }
     public nint MakeLParam(int LoWord, int HiWord)
     {
-      nint tempMakeLParam = (HiWord << 16) | (LoWord & 0xFFFF);
-      return tempMakeLParam;
+      return (HiWord << 16) | (LoWord & 0xFFFF);
     }
     private int OnSubClassedWndProc(ref Message m)
     {
-      int tempOnSubClassedWndProc;
       if (SubClassedWndProc != null)
       {
-        tempOnSubClassedWndProc = SubClassedWndProc(ref m);
-      }
-      else
-      {
-        tempOnSubClassedWndProc = 0;
+        return SubClassedWndProc(ref m);
       }
 
-      return tempOnSubClassedWndProc;
+      return 0;
     }
 
     protected override void WndProc(ref Message m)
