@@ -61,9 +61,9 @@ public class SkinComboBox : ComboBox
     {
       var sName = new char[33];
       var iLen = USER32.GetClassName(TempWnd, sName, 32);
-      var temp = new string(sName, 0, iLen);
+      var ClassName = new string(sName, 0, iLen);
 
-      if (temp == "Edit")
+      if (ClassName == "Edit")
       {
         scEdit = new Command_X.SubClass(TempWnd, true);
         break;
@@ -150,7 +150,6 @@ public class SkinComboBox : ComboBox
 
     if (skinTheme == "蜂鸟")
     {
-      var tempRect = new Rectangle(2, e.Bounds.Top + 2, e.Bounds.Height, e.Bounds.Height - 4);
       Image UseImage;
       var X = 6;
       if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
@@ -487,9 +486,7 @@ public class SkinComboBox : ComboBox
   int height,
   BoundsSpecified specified)
   {
-    {
-      base.SetBoundsCore(x, y, width, ComboBoxHeight, specified);
-    }
+    base.SetBoundsCore(x, y, width, ComboBoxHeight, specified);
   }
 
   ///	<summary>
@@ -509,8 +506,7 @@ public class SkinComboBox : ComboBox
   ///	</summary>
   private bool UsingSkin()
   {
-    var tempUsingSkin = !(skinTheme == "标准");
-    return tempUsingSkin;
+    return skinTheme != "标准";
   }
 
   ///	<summary>
@@ -564,18 +560,14 @@ public class SkinComboBox : ComboBox
     }
   }
 
-  #region "属性XYZ"
+  #region "属性"
   ///	<summary>
   ///	图片数据
   ///	</summary>
   [Browsable(false)]
   public UIImageListData ImageListData
   {
-    get
-    {
-      var tempImageListData = _ImageListData;
-      return tempImageListData;
-    }
+    get => _ImageListData;
     set => _ImageListData = value;
   }
 
@@ -588,11 +580,7 @@ public class SkinComboBox : ComboBox
   [Browsable(true)]
   public string SkinStyle
   {
-    get
-    {
-      var tempSkinStyle = skinStyle;
-      return tempSkinStyle;
-    }
+    get => skinStyle;
     set
     {
       if (skinStyle != value)
@@ -614,11 +602,7 @@ public class SkinComboBox : ComboBox
   [Category("皮肤")]
   public string SkinTheme
   {
-    get
-    {
-      var tempSkinTheme = skinTheme;
-      return tempSkinTheme;
-    }
+    get => skinTheme;
     set
     {
       if (skinTheme != value)
