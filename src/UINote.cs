@@ -18,9 +18,9 @@ using System.ComponentModel.Design;
 namespace ControlLibrary
 {
     /// <summary>
-    /// ֧使用设计器用户控件的注释功能
+    /// 使用设计器用户控件的注释功能
     /// </summary>
-    /// <remarks>尺寸必须固X定为16X16</remarks>
+    /// <remarks>尺寸必须固定为16X16</remarks>
     [ToolboxBitmap(typeof(UILine), "Resources.UINote.ico")]
     [Designer(typeof(UINoteDesigner))]
     public class UINote : UserControl
@@ -1157,9 +1157,7 @@ namespace ControlLibrary
         /// <returns></returns>
         public static System.Drawing.Icon GetHummerLogo()
         {
-            System.Drawing.Icon icon = ControlLibraryResource.HummerLogo;
-
-            return icon;
+            return ControlLibraryResource.HummerLogo;
 
         }
 
