@@ -91,9 +91,9 @@ namespace ControlLibrary
 
 
             int SubTextIndex = 0;
-            float NewLineHeitht = 0;
+            float NewLineHeight = 0;
 
-            ArrayList ArrayList = new ArrayList();
+            ArrayList NewLineIndexes = new ArrayList();
             while (true)
             {
 
@@ -102,19 +102,19 @@ namespace ControlLibrary
                 {
                     break;
                 }
-                ArrayList.Add(StringIndex);
+                NewLineIndexes.Add(StringIndex);
                 SubTextIndex = StringIndex + 1;
             }
             SubTextIndex = 0;
 
             int i = 0;
-            while (i < ArrayList.Count)
+            while (i < NewLineIndexes.Count)
             {
                 int Lines = 1;
 
                 while (true)
                 {
-                    if ((i + 1 < ArrayList.Count) && ((int)ArrayList[i + 1] - 2) == (int)ArrayList[i])
+                    if ((i + 1 < NewLineIndexes.Count) && ((int)NewLineIndexes[i + 1] - 2) == (int)NewLineIndexes[i])
                     {
                         Lines++;
                         i++;
@@ -125,18 +125,18 @@ namespace ControlLibrary
                     }
                 }
 
-                SubText = drawString.Substring(SubTextIndex + NewLineCharacter.Length - NewLineCharacter.Length, (int)ArrayList[i - Lines + 1] - SubTextIndex);
-                SizeF TextLinSize = g.MeasureString(SubText, this.Font, this.Width);
+                SubText = drawString.Substring(SubTextIndex, (int)NewLineIndexes[i - Lines + 1] - SubTextIndex);
+                SizeF TextLineSize = g.MeasureString(SubText, this.Font, this.Width);
                 SizeF singleTextSize = new SizeF(0, 0);//单个字符占用的大小
                 if (SubText.Length > 0)
                 {
                     singleTextSize = g.MeasureString(SubText.Substring(0, 1), this.Font);//单个字符占用的大小
                 }
 
-                DrawStringUsingLineHeight(g, SubText, singleTextSize.Height, NewLineHeitht);
+                DrawStringUsingLineHeight(g, SubText, singleTextSize.Height, NewLineHeight);
 
-                NewLineHeitht += (TextLinSize.Height + lineHeight + (singleTextSize.Height + this.LineHeight) * (Lines - 1));
-                SubTextIndex = (int)ArrayList[i] + NewLineCharacter.Length;
+                NewLineHeight += (TextLineSize.Height + lineHeight + (singleTextSize.Height + this.LineHeight) * (Lines - 1));
+                SubTextIndex = (int)NewLineIndexes[i] + NewLineCharacter.Length;
                 i++;
             }
 
@@ -147,7 +147,7 @@ namespace ControlLibrary
             if (SubText.Length > 0)
             {
                 singleSubTextSize = g.MeasureString(SubText.Substring(0, 1), this.Font);//单个字符占用的大小
-                DrawStringUsingLineHeight(g, SubText, singleSubTextSize.Height, NewLineHeitht);
+                DrawStringUsingLineHeight(g, SubText, singleSubTextSize.Height, NewLineHeight);
             }
         }
         /// <summary>
@@ -159,7 +159,6 @@ namespace ControlLibrary
         /// <param name="y">绘制的Y轴坐标</param>
         private void DrawStringUsingLineHeight(Graphics g, string drawString, float singleTextSizeHeight, float y)
         {
-            Font Font = this.Font;
             SolidBrush SolidBrush = new SolidBrush(this.ForeColor);
             float x = 0;
             StringFormat TheStringFormat = new StringFormat();
@@ -181,9 +180,8 @@ namespace ControlLibrary
                     }
                 }
                 if (i == drawString.Length)
-                {//如果没有需要断开的字符，则将整个字符串赋给controlString用于后面的绘图操作。
-                    string controlString = drawString;
-                    g.DrawString(controlString, Font, SolidBrush, x, Convert.ToInt32(y + singleTextSizeHeight * DrawTextTimes + DrawTextTimes * (lineHeight)), TheStringFormat);
+                {//如果没有需要断开的字符，则绘制整个字符串。
+                    g.DrawString(drawString, Font, SolidBrush, x, Convert.ToInt32(y + singleTextSizeHeight * DrawTextTimes + DrawTextTimes * (lineHeight)), TheStringFormat);
                     break;
                 }
                 else
