@@ -66,10 +66,10 @@ namespace ControlLibrary
             {
                 foreach (ArrayList Item in DataGridViewRows.List)
                 {
-                    int ArrayListCountx = Rows.Add();
-                    for (int ArrayListCounti = 0; ArrayListCounti < Item.Count; ArrayListCounti++)
+                    int RowIndex = Rows.Add();
+                    for (int CellIndex = 0; CellIndex < Item.Count; CellIndex++)
                     {
-                        Rows[ArrayListCountx].Cells[ArrayListCounti].Value = Item[ArrayListCounti];
+                        Rows[RowIndex].Cells[CellIndex].Value = Item[CellIndex];
                     }
                 }
             }
@@ -92,10 +92,10 @@ namespace ControlLibrary
             this.Rows.Clear();
             foreach (ArrayList Item in DataGridViewRows.List)
             {
-                int ArrayListCountx = Rows.Add();
-                for (int ArrayListCounti = 0; ArrayListCounti < Item.Count; ArrayListCounti++)
+                int RowIndex = Rows.Add();
+                for (int CellIndex = 0; CellIndex < Item.Count; CellIndex++)
                 {
-                    Rows[ArrayListCountx].Cells[ArrayListCounti].Value = Item[ArrayListCounti];
+                    Rows[RowIndex].Cells[CellIndex].Value = Item[CellIndex];
                 }
             }
 

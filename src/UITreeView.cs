@@ -128,11 +128,11 @@ namespace ControlLibrary
                         string str = treeNode.Tag.ToString();
                         if (str != null && str != "")
                         {
-                            int count = str.IndexOf("|");
-                            if (count > 0)
+                            int separatorIndex = str.IndexOf("|");
+                            if (separatorIndex > 0)
                             {
-                                int imgIndex = int.Parse(str.Substring(0, count));
-                                int selIndex = int.Parse(str.Substring(count + 1, str.Length - count - 1));
+                                int imgIndex = int.Parse(str.Substring(0, separatorIndex));
+                                int selIndex = int.Parse(str.Substring(separatorIndex + 1, str.Length - separatorIndex - 1));
                                 treeNode.ImageIndex = imgIndex;
                                 treeNode.SelectedImageIndex = selIndex;
                             }
