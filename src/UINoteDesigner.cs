@@ -15,9 +15,7 @@ namespace ControlLibrary
                     SelectionRules.TopSizeable ,  SelectionRules.BottomSizeable ,SelectionRules.LeftSizeable , SelectionRules.RightSizeable
                 };
 
-                SelectionRules NewSelectionRules = Command_X.FixSelectionRules(OldSelectionRules, ResizeablePanelSelectionRules);
-
-                return NewSelectionRules;
+                return Command_X.FixSelectionRules(OldSelectionRules, ResizeablePanelSelectionRules);
             }
         }
         #endregion

@@ -53,8 +53,7 @@ namespace ControlLibrary
         /// <returns></returns>
         public UIToolTipsData Clone()
         {
-            UIToolTipsData NewUIToolTipsData = (UIToolTipsData)this.MemberwiseClone();
-            return NewUIToolTipsData;
+            return (UIToolTipsData)this.MemberwiseClone();
         }
     }
 }
